@@ -1,0 +1,184 @@
+using System;
+using System.Windows.Forms;
+using TALVITOR.LuceneDesktop.Index;
+
+namespace TALVITOR.LuceneDesktop.Client
+{
+    public partial class IndexForm : Form
+    {
+        public IndexForm()
+        {
+            InitializeComponent();
+        }
+
+        int documentsAdded;
+
+
+        /// <summary>
+        /// The index and indexing events are subscribed once, when the form loads. The form exists
+        /// only once, through Program.IndexForm.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            //Set up doc refreshing actions
+               IndexTools.Index.DocumentAdded += new EventHandler<TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs>(Index_DocumentAdded);
+               IndexTools.IndexingStarted += new EventHandler(IndexTools_IndexingStarted);
+               IndexTools.IndexingEnded += new EventHandler(IndexTools_IndexingEnded);
+               IndexTools.StatusChanged += new EventHandler(IndexTools_StatusChanged);            
+
+            // Null leaves a label unchanged, while an empty string clears it.
+            SetInfo("", ""); StatusSize.Text = IndexTools.GetIndexStatus();
+            // The document picker is capped at the index count. The picker is 1-based and the
+            // index is 0-based.
+            if (IndexTools.Index.Exists) { nudDocNumber.Maximum = IndexTools.Index.Count; }
+            SetButtonEnabled(IndexTools.Indexing);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) { StatusSize.Text = IndexTools.GetIndexStatus(); }
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            // Minimizing hides the form to the tray rather than leaving a taskbar button.
+            if (WindowState == FormWindowState.Minimized) { Program.FormVisible = false; }
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            // KeyPreview is on, so Escape and Ctrl+S are seen here whatever control has focus.
+            if (e.KeyCode == Keys.Escape) { Program.FormVisible= false; e.Handled = true; }
+               else if (e.KeyCode == Keys.S && e.Modifiers == Keys.Control)
+               {
+                Program.Switch(this, Program.SearchForm);
+               }
+               base.OnKeyUp(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            // Closing this form ends the whole application, not only this window.
+            Program.Exit();
+        }
+
+        private void SetInfo(string task, string info)
+        {
+            try
+            {
+                if (task != null) { StatusTask.Text = task; }
+                if (info != null) { StatusInfo.Text = info; }
+            } catch(Exception e) { Program.Error(e); }
+        }
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            Program.Switch(this, Program.SearchForm);
+        }
+
+        private void btnSettings_Click(object sender, EventArgs e)
+        {
+            SettingsForm sf = new SettingsForm();
+            sf.ShowDialog(this);
+        }
+
+        private void SetButtonEnabled(bool indexing)
+        {
+            // Stop is the only button enabled during indexing. Starting, settings, browsing and
+            // deleting are all locked until indexing ends.
+            btnStop.Enabled = indexing;
+            nudDocNumber.Enabled = !indexing;
+            btnIndex.Enabled = !indexing;
+            btnSettings.Enabled = !indexing;
+            btnDelete.Enabled = !indexing;
+        }
+
+        void IndexTools_IndexingStarted(object sender, EventArgs e)
+        {
+            System.Diagnostics.Trace.TraceInformation("IndexForm:IndexTools_IndexingStarted");
+            // The counter starts again from zero with each run, and is shown when the run ends.
+            documentsAdded = 0;
+            SetInfo("Scanning", "");
+            SetButtonEnabled(true);
+        }
+
+        void IndexTools_StatusChanged(object sender, EventArgs e)
+        {
+            SetInfo("Scanning", IndexTools.Status);
+            StatusSize.Text = IndexTools.GetIndexStatus();
+            // The repaint goes to the current form, which may be the search form rather than this
+            // one.
+            Program.CurrentForm.Invalidate();
+        }
+
+        void IndexTools_IndexingEnded(object sender, EventArgs e)
+        {
+            System.Diagnostics.Trace.TraceInformation("IndexForm:IndexTools_IndexingEnded");
+            SetInfo("", documentsAdded + " items indexed"); SetButtonEnabled(false);
+            StatusSize.Text = IndexTools.GetIndexStatus();
+        }
+
+        void Index_DocumentAdded(object sender, TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs e)
+        {
+            documentsAdded++; string info = string.Format("{0} ({1})", e.Item.Title, Program.FormatFileSize(e.Item.Length));
+            SetInfo("Added", info);
+
+        }
+
+        private void btnIndex_Click(object sender, EventArgs e)
+        {            
+            IndexTools.BeginIndexing();
+        }
+
+        private void btnStop_Click(object sender, EventArgs e)
+        {            
+            IndexTools.InterruptIndexing();
+        }
+
+        DocumentDisplay currentDocument;
+        public DocumentDisplay CurrentDocument
+        {
+            get
+            {
+                if (currentDocument == null)
+                {
+                    currentDocument = new DocumentDisplay();
+                    gbDocuments.Controls.Add(currentDocument);
+                    // The viewer is placed below the number picker row and sized from the group
+                    // box, then anchored so it grows with it.
+                    currentDocument.Left = 3; currentDocument.Top = 40; currentDocument.Height = gbDocuments.Height - 50; currentDocument.Width = gbDocuments.Width - 20;
+                    currentDocument.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+                }
+                return currentDocument;
+            }
+        }
+
+        private void nudDocNumber_ValueChanged(object sender, EventArgs e)
+        {
+            // Delete stays disabled until a real document at that position has been loaded.
+            btnDelete.Enabled = false;
+            if (nudDocNumber.Value > 0)
+            {
+                // A picker value of 1 is the document at index 0. A value of 0 selects nothing.
+                int n = (int)nudDocNumber.Value - 1;
+                DocumentItem document = IndexTools.Index.GetDocumentItem(n);
+                if (document != null)
+                {
+                    btnDelete.Enabled = true;
+                    CurrentDocument.Item = document;
+                }
+            }
+        }
+
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+            int n = (int)nudDocNumber.Value - 1; IndexTools.Index.Delete(n);
+            // The viewer still shows the deleted document, so it is disabled rather than cleared.
+            if (currentDocument != null) { currentDocument.Enabled = false; }
+        }
+
+    }
+}
