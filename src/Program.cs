@@ -125,6 +125,7 @@ namespace TALVITOR.LuceneDesktop.Client
             CurrentForm = SearchForm;
             ApplySizeAndPosition(CurrentForm, Settings);
             ApplyIdleSettings();
+            IndexTools.Reset();
             // The app starts hidden, with no taskbar button, until the user shows the window.
             FormVisible = false;
             Application.Run(CurrentForm);
@@ -137,7 +138,6 @@ namespace TALVITOR.LuceneDesktop.Client
             // every 60.
             IdleDetect.CheckInterval = Settings.IdleThreshold / 10;
             IdleDetect.Enabled = Settings.EnableBackgroundIndexing;
-            IndexTools.Reset();
         }
 
         private static void ApplySizeAndPosition(Form f, TALVITOR.LuceneDesktop.Client.Properties.Settings s)
@@ -177,6 +177,8 @@ namespace TALVITOR.LuceneDesktop.Client
                 if (settings == null)                
                 {
                     settings = new TALVITOR.LuceneDesktop.Client.Properties.Settings();
+                    // Settings saved from the dialog or the tray's checkbox take effect at once.
+                    settings.SettingsSaving += delegate { ApplyIdleSettings(); };
                     // An empty IndexFolder setting falls back to an "Index" folder under the
                     // per-user app data path.
                     if (string.IsNullOrEmpty(settings.IndexFolder))
