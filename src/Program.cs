@@ -178,7 +178,14 @@ namespace TALVITOR.LuceneDesktop.Client
                 {
                     settings = new TALVITOR.LuceneDesktop.Client.Properties.Settings();
                     // Settings saved from the dialog or the tray's checkbox take effect at once.
-                    settings.SettingsSaving += delegate { ApplyIdleSettings(); };
+                    settings.SettingsSaving += delegate
+                    {
+                        // Mono's provider writes a setting that was not set since the start as
+                        // empty, so each is set again before it saves.
+                        foreach (System.Configuration.SettingsProperty p in settings.Properties)
+                            settings[p.Name] = settings[p.Name];
+                        ApplyIdleSettings();
+                    };
                     // An empty IndexFolder setting falls back to an "Index" folder under the
                     // per-user app data path.
                     if (string.IsNullOrEmpty(settings.IndexFolder))
