@@ -74,8 +74,9 @@ namespace TALVITOR.LuceneDesktop.Tests
         [Fact]
         public void StopInterruptsAndTheNextRunGoesOnFromThere()
         {
+            // Enough files for the index's merges to build multi-level term indexes.
             string folder = Desktop.NewFolder();
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < 2000; i++)
                 Desktop.Write(folder, "file" + i + ".txt", "text " + i);
             Desktop.Setup(folder);
             int added = 0;
@@ -88,12 +89,15 @@ namespace TALVITOR.LuceneDesktop.Tests
             }
 
             Assert.False(IndexTools.Indexing);
-            Assert.InRange(IndexTools.Index.Count, 5, 299);
+            Assert.InRange(IndexTools.Index.Count, 5, 1999);
             Assert.Single(IndexTools.Providers);
 
             Desktop.RunIndexing();
-            Assert.Equal(300, IndexTools.Index.Count);
-            Assert.Equal(300, added);
+            Assert.Equal(2000, IndexTools.Index.Count);
+            Assert.Equal(2000, added);
+            for (int i = 0; i < 2000; i++)
+                Assert.True(IndexTools.Index.IndexOf(Path.Combine(folder, "file" + i + ".txt")) >= 0, "file" + i);
+            Assert.Single(IndexTools.Index.Search("1234"));
         }
 
         [Fact]

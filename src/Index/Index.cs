@@ -61,7 +61,9 @@ namespace TALVITOR.LuceneDesktop.Index
 
         IndexWriter Writer
         {
-            get { return writer ?? (writer = new IndexWriter(Directory, new IndexWriterConfig(Version, analyzer))); }
+            // Merges run on the indexing thread, so that it never waits for another thread, where
+            // an interrupt of InterruptIndexing could land inside Lucene.
+            get { return writer ?? (writer = new IndexWriter(Directory, new IndexWriterConfig(Version, analyzer) { MergeScheduler = new SerialMergeScheduler() })); }
         }
 
         /// <summary>A reader of the last commit.</summary>

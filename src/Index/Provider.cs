@@ -36,11 +36,10 @@ namespace TALVITOR.LuceneDesktop.Index
                 Thread.Sleep(0);
                 if (ExistsNewer(path, lastWriteTime))
                     return;
-            }
-            DocumentItem item = read();
-            item.StoreFullText = StoreFullText;
-            lock (SyncRoot)
+                DocumentItem item = read();
+                item.StoreFullText = StoreFullText;
                 Add(item);
+            }
         }
     }
 }
