@@ -21,10 +21,12 @@ namespace TALVITOR.LuceneDesktop.Client
         protected override void OnLoad(EventArgs e)
         {
             //Set up doc refreshing actions
-               IndexTools.Index.DocumentAdded += new EventHandler<TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs>(Index_DocumentAdded);
-               IndexTools.IndexingStarted += new EventHandler(IndexTools_IndexingStarted);
-               IndexTools.IndexingEnded += new EventHandler(IndexTools_IndexingEnded);
-               IndexTools.StatusChanged += new EventHandler(IndexTools_StatusChanged);            
+            // The indexing thread raises these events; the handlers set controls, so they run on the
+            // UI thread, where the status bar is painted.
+               IndexTools.Index.DocumentAdded += (sender, args) => BeginInvoke(new EventHandler<TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs>(Index_DocumentAdded), sender, args);
+               IndexTools.IndexingStarted += (sender, args) => BeginInvoke(new EventHandler(IndexTools_IndexingStarted), sender, args);
+               IndexTools.IndexingEnded += (sender, args) => BeginInvoke(new EventHandler(IndexTools_IndexingEnded), sender, args);
+               IndexTools.StatusChanged += (sender, args) => BeginInvoke(new EventHandler(IndexTools_StatusChanged), sender, args);
 
             // Null leaves a label unchanged, while an empty string clears it.
             SetInfo("", ""); StatusSize.Text = IndexTools.GetIndexStatus();

@@ -119,9 +119,10 @@ namespace TALVITOR.LuceneDesktop.Client
 				p.SyncRoot = Index.SyncRoot;
 				try
 				{
+					// The status is set outside the index's lock: under Mono, the tray icon's text
+					// waits for the UI thread, which may itself wait for that lock.
 					while (p.Next())
-						lock (p.SyncRoot)
-							Status = String.Format("{0}: {1}", p.Type, p.Status);
+						Status = String.Format("{0}: {1}", p.Type, p.Status);
 					// A provider is removed only after it has run to completion, so an interrupted
 					// run keeps the rest of the cached list and resumes from it next time.
 					list.RemoveAt(0);
