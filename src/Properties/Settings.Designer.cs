@@ -120,7 +120,7 @@ namespace TALVITOR.LuceneDesktop.Client.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool DisplayErrors {
             get {
                 return ((bool)(this["DisplayErrors"]));
