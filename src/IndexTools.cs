@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics;
+using System.Windows.Forms;
 using TALVITOR.LuceneDesktop.Index;
 
 namespace TALVITOR.LuceneDesktop.Client
@@ -36,8 +37,8 @@ namespace TALVITOR.LuceneDesktop.Client
 				status = value;
 				// The tray icon text is kept under 64 characters; longer status strings are cut to
 				// their first 63.
-				Program.Notify.Text =
-					value.Length >= 64 ? value.Substring(0, 63) : value;
+				OnUIThread(delegate { Program.Notify.Text =
+					value.Length >= 64 ? value.Substring(0, 63) : value; });
 				StatusChanged?.Invoke(null, new EventArgs());
 			}
 		}
@@ -71,6 +72,7 @@ namespace TALVITOR.LuceneDesktop.Client
 			{
 				if (IndexingThread == null)
 				{
+					uiContext = SynchronizationContext.Current;
 					Program.Notify.Icon = Program.IndexForm.Icon;
 					Program.Notify.Text = "Indexing";
 					IndexingThread = new Thread(PerformIndexing);
@@ -146,8 +148,8 @@ namespace TALVITOR.LuceneDesktop.Client
 			lock (indexLock)
 			{
 				IndexingThread = null;
-				Program.Notify.Icon = Program.CurrentForm.Icon;
-				Program.Notify.Text = "";
+				OnUIThread(delegate { Program.Notify.Icon = Program.CurrentForm.Icon;
+				Program.Notify.Text = ""; });
 			}
 
 			if (!interrupted)
@@ -163,6 +165,21 @@ namespace TALVITOR.LuceneDesktop.Client
 			Trace.TraceInformation("Program:PerformIndexing End");
 			IndexingEnded?.Invoke(null, new EventArgs());
 		}
+
+		/// <summary>
+		/// Runs the action on the thread that began indexing, the UI thread, where the tray icon is
+		/// painted: under Mono, the icon's text or image changed from the indexing thread can be
+		/// disposed while it is painted.
+		/// </summary>
+		private static void OnUIThread(MethodInvoker action)
+		{
+			if (uiContext != null)
+				uiContext.Post(delegate { action(); }, null);
+			else
+				action();
+		}
+
+		private static SynchronizationContext uiContext;
 
 		private static List<Provider> providers = null;
 		/// <summary>
