@@ -9,25 +9,26 @@ namespace TALVITOR.LuceneDesktop.Client
         public IndexForm()
         {
             InitializeComponent();
+            //Set up doc refreshing actions
+            // The indexing thread raises these events; the handlers set controls, so they run on the
+            // UI thread, where the status bar is painted.
+            System.Threading.SynchronizationContext ui = System.Threading.SynchronizationContext.Current;
+               IndexTools.Index.DocumentAdded += (sender, args) => ui.Post(delegate { Index_DocumentAdded(sender, args); }, null);
+               IndexTools.IndexingStarted += (sender, args) => ui.Post(delegate { IndexTools_IndexingStarted(sender, args); }, null);
+               IndexTools.IndexingEnded += (sender, args) => ui.Post(delegate { IndexTools_IndexingEnded(sender, args); }, null);
+               IndexTools.StatusChanged += (sender, args) => ui.Post(delegate { IndexTools_StatusChanged(sender, args); }, null);
         }
 
         int documentsAdded;
 
 
         /// <summary>
-        /// The index and indexing events are subscribed once, when the form loads. The form exists
-        /// only once, through Program.IndexForm.
+        /// The index and indexing events are subscribed once, when the form is made (Mono raises
+        /// Load again each time the window is shown again). The form exists only once, through
+        /// Program.IndexForm.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            //Set up doc refreshing actions
-            // The indexing thread raises these events; the handlers set controls, so they run on the
-            // UI thread, where the status bar is painted.
-               IndexTools.Index.DocumentAdded += (sender, args) => BeginInvoke(new EventHandler<TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs>(Index_DocumentAdded), sender, args);
-               IndexTools.IndexingStarted += (sender, args) => BeginInvoke(new EventHandler(IndexTools_IndexingStarted), sender, args);
-               IndexTools.IndexingEnded += (sender, args) => BeginInvoke(new EventHandler(IndexTools_IndexingEnded), sender, args);
-               IndexTools.StatusChanged += (sender, args) => BeginInvoke(new EventHandler(IndexTools_StatusChanged), sender, args);
-
             // Null leaves a label unchanged, while an empty string clears it.
             SetInfo("", ""); StatusSize.Text = IndexTools.GetIndexStatus();
             // The document picker is capped at the index count. The picker is 1-based and the

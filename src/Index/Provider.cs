@@ -29,17 +29,22 @@ namespace TALVITOR.LuceneDesktop.Index
         protected void AddIfChanged(string path, DateTime lastWriteTime, Func<DocumentItem> read)
         {
             Status = path;
+            // An interrupt of InterruptIndexing that is still pending lands here, before the index
+            // is touched: Monitor.Enter takes it only where it has to wait. The pause also lets the
+            // UI thread, which waits for the index's lock to show its status, take it between items.
+            Thread.Sleep(1);
+            DocumentItem item;
             lock (SyncRoot)
             {
-                // An interrupt of InterruptIndexing that is still pending lands here, before the
-                // index is touched: Monitor.Enter takes it only where it has to wait.
-                Thread.Sleep(0);
                 if (ExistsNewer(path, lastWriteTime))
                     return;
-                DocumentItem item = read();
-                item.StoreFullText = StoreFullText;
-                Add(item);
+                item = read();
             }
+            item.StoreFullText = StoreFullText;
+            // Add takes the index's lock for the index's work, and raises DocumentAdded outside it:
+            // under Mono, the window's handlers of that event wait for the UI thread, which may
+            // itself wait for that lock.
+            Add(item);
         }
     }
 }
