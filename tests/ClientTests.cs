@@ -71,14 +71,15 @@ namespace TALVITOR.LuceneDesktop.Tests
         public void IdleComputerStartsIndexingAndInputStopsIt()
         {
             string folder = Desktop.NewFolder();
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < 600; i++)
                 Desktop.Write(folder, "file" + i + ".txt", "text " + i);
             Desktop.Setup(folder);
             bool started = false;
             EventHandler onStart = (sender, e) => started = true;
             IndexTools.IndexingStarted += onStart;
             Program.IdleDetect.MinDate = DateTime.MinValue;
-            Program.Settings.IdleThreshold = 1;
+            // Checked every second: input comes back while the idle time is below the threshold.
+            Program.Settings.IdleThreshold = 2;
             Program.Settings.EnableBackgroundIndexing = true;
             Program.Settings.Save();
             try
@@ -92,7 +93,7 @@ namespace TALVITOR.LuceneDesktop.Tests
                 while (IndexTools.Indexing && watch.ElapsedMilliseconds < 40000)
                     Application.DoEvents();
                 Assert.False(IndexTools.Indexing);
-                Assert.InRange(IndexTools.Index.Count, 1, 299);
+                Assert.InRange(IndexTools.Index.Count, 1, 599);
             }
             finally
             {
