@@ -16,10 +16,17 @@ namespace TALVITOR.LuceneDesktop.Client
                IndexTools.Index.DocumentAdded += (sender, args) => ui.Post(delegate { Index_DocumentAdded(sender, args); }, null);
                IndexTools.IndexingStarted += (sender, args) => ui.Post(delegate { IndexTools_IndexingStarted(sender, args); }, null);
                IndexTools.IndexingEnded += (sender, args) => ui.Post(delegate { IndexTools_IndexingEnded(sender, args); }, null);
-               IndexTools.StatusChanged += (sender, args) => ui.Post(delegate { IndexTools_StatusChanged(sender, args); }, null);
+               IndexTools.StatusChanged += (sender, args) =>
+               {
+                   // One status update at a time waits for the UI thread; it shows the latest status.
+                   if (statusPosted) return;
+                   statusPosted = true;
+                   ui.Post(delegate { statusPosted = false; IndexTools_StatusChanged(sender, args); }, null);
+               };
         }
 
         int documentsAdded;
+        volatile bool statusPosted;
 
 
         /// <summary>
