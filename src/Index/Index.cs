@@ -118,8 +118,9 @@ namespace TALVITOR.LuceneDesktop.Index
         {
             lock (SyncRoot)
             {
+                // IndexOf has brought the reader up to date.
                 int n = IndexOf(path);
-                return n >= 0 && Reader.Document(n).GetField("date").GetInt64Value() >= lastWriteTime.Ticks;
+                return n >= 0 && reader.Document(n).GetField("date").GetInt64Value() >= lastWriteTime.Ticks;
             }
         }
 
@@ -142,8 +143,9 @@ namespace TALVITOR.LuceneDesktop.Index
             Query parsed = new MultiFieldQueryParser(Version, SearchFields, analyzer).Parse(query);
             lock (SyncRoot)
             {
-                IndexSearcher searcher = new IndexSearcher(Reader);
-                TopDocs top = searcher.Search(parsed, Math.Max(1, Reader.MaxDoc));
+                DirectoryReader current = Reader;
+                IndexSearcher searcher = new IndexSearcher(current);
+                TopDocs top = searcher.Search(parsed, Math.Max(1, current.MaxDoc));
                 return top.ScoreDocs.Select(hit =>
                 {
                     HitItem item = ToItem<HitItem>(searcher.Doc(hit.Doc));
@@ -158,10 +160,13 @@ namespace TALVITOR.LuceneDesktop.Index
         {
             lock (SyncRoot)
             {
-                if (!Exists || n < 0 || n >= Reader.MaxDoc)
+                if (!Exists)
                     return null;
-                IBits live = MultiFields.GetLiveDocs(Reader);
-                return live == null || live.Get(n) ? ToItem<DocumentItem>(Reader.Document(n)) : null;
+                DirectoryReader current = Reader;
+                if (n < 0 || n >= current.MaxDoc)
+                    return null;
+                IBits live = MultiFields.GetLiveDocs(current);
+                return live == null || live.Get(n) ? ToItem<DocumentItem>(current.Document(n)) : null;
             }
         }
 
