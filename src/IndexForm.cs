@@ -36,6 +36,7 @@ namespace TALVITOR.LuceneDesktop.Client
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             // Null leaves a label unchanged, while an empty string clears it.
             SetInfo("", ""); StatusSize.Text = IndexTools.GetIndexStatus();
             // The document picker is capped at the index count. The picker is 1-based and the
@@ -98,12 +99,12 @@ namespace TALVITOR.LuceneDesktop.Client
         private void SetButtonEnabled(bool indexing)
         {
             // Stop is the only button enabled during indexing. Starting, settings, browsing and
-            // deleting are all locked until indexing ends.
+            // deleting are all locked until indexing ends; deleting also needs a document number.
             btnStop.Enabled = indexing;
             nudDocNumber.Enabled = !indexing;
             btnIndex.Enabled = !indexing;
             btnSettings.Enabled = !indexing;
-            btnDelete.Enabled = !indexing;
+            btnDelete.Enabled = !indexing && nudDocNumber.Value > 0;
         }
 
         void IndexTools_IndexingStarted(object sender, EventArgs e)
@@ -129,6 +130,8 @@ namespace TALVITOR.LuceneDesktop.Client
             System.Diagnostics.Trace.TraceInformation("IndexForm:IndexTools_IndexingEnded");
             SetInfo("", documentsAdded + " items indexed"); SetButtonEnabled(false);
             StatusSize.Text = IndexTools.GetIndexStatus();
+            // The run may have added documents, so the picker's cap follows the new count.
+            if (IndexTools.Index.Exists) { nudDocNumber.Maximum = IndexTools.Index.Count; }
         }
 
         void Index_DocumentAdded(object sender, TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs e)

@@ -141,6 +141,8 @@ namespace TALVITOR.LuceneDesktop.Client
 				{
 					Program.Error(e);
 					list.RemoveAt(0);
+					if (p is IDisposable)
+						((IDisposable)p).Dispose();
 				}
 			}
 			// The thread reference is cleared under the same lock BeginIndexing checks, so a new

@@ -128,6 +128,8 @@ namespace TALVITOR.LuceneDesktop.Client
             IndexTools.Reset();
             // The app starts hidden, with no taskbar button, until the user shows the window.
             FormVisible = false;
+            // Application.Run shows its form, so it is hidden again once the message loop runs.
+            CurrentForm.Shown += delegate { CurrentForm.BeginInvoke(new MethodInvoker(delegate { FormVisible = false; })); };
             Application.Run(CurrentForm);
         }       
 

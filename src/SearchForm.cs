@@ -91,6 +91,7 @@ namespace TALVITOR.LuceneDesktop.Client
         {
             // Dropping the image list and the extension cache together keeps their indexes
             // aligned; the next search builds a fresh list through Icons.
+            if (icons != null) { icons.Dispose(); }
             icons = null;
             iconExtensions.Clear();
             Result.Items.Clear();

@@ -17,6 +17,9 @@ namespace TALVITOR.LuceneDesktop.Client
                                         uint cbSizeFileInfo,
                                         uint uFlags);
 
+        [DllImport("user32.dll")]
+        static extern bool DestroyIcon(IntPtr hIcon);
+
         /// <summary>
         /// Returns the small shell icon for the given path, or null when the shell hands back no
         /// icon handle.
@@ -36,7 +39,11 @@ namespace TALVITOR.LuceneDesktop.Client
 
             if (shinfo.hIcon != IntPtr.Zero)
             {
-                return Icon.FromHandle(shinfo.hIcon);
+                // The Icon from the handle does not own it: a copy is returned and the shell's
+                // handle destroyed.
+                Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+                DestroyIcon(shinfo.hIcon);
+                return icon;
             }
             return null;
         }

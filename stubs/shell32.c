@@ -6,7 +6,7 @@
 
 typedef struct {
     void *hIcon;
-    intptr_t iIcon;
+    int32_t iIcon;
     uint32_t dwAttributes;
 } SHFILEINFO_HEAD;
 

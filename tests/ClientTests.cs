@@ -45,6 +45,46 @@ namespace TALVITOR.LuceneDesktop.Tests
         }
 
         [Fact]
+        public void PanelBrowsesTheIndexAndDeletesADocument()
+        {
+            string folder = Desktop.NewFolder();
+            Desktop.Write(folder, "a.txt", "apple");
+            Desktop.Setup(folder);
+            Desktop.RunIndexing();
+            IndexForm panel = Program.IndexForm;
+            NumericUpDown picker = Field<NumericUpDown>(panel, "nudDocNumber");
+            Button delete = Field<Button>(panel, "btnDelete");
+            panel.Show();
+            try
+            {
+                // No document is picked yet.
+                Assert.False(delete.Enabled);
+
+                // The picker follows a run that adds a document.
+                Desktop.Write(folder, "b.txt", "banana");
+                Desktop.RunIndexing();
+                Stopwatch watch = Stopwatch.StartNew();
+                while (picker.Maximum != 2 && watch.ElapsedMilliseconds < 10000)
+                    Application.DoEvents();
+                Assert.Equal(2, picker.Maximum);
+                Assert.False(delete.Enabled);
+
+                picker.Value = 2;
+                string second = IndexTools.Index.GetDocumentItem(1).Path;
+                Assert.True(delete.Enabled);
+                Click(panel, "btnDelete_Click");
+                Assert.Equal(1, IndexTools.Index.Count);
+                Assert.Equal(-1, IndexTools.Index.IndexOf(second));
+                Assert.Null(IndexTools.Index.GetDocumentItem(2));
+                Assert.Null(IndexTools.Index.GetDocumentItem(-1));
+            }
+            finally
+            {
+                panel.Hide();
+            }
+        }
+
+        [Fact]
         public void SettingsDialogSavesEverySettingAndAppliesTheIdleOnes()
         {
             Desktop.Setup();

@@ -101,24 +101,6 @@ namespace TALVITOR.LuceneDesktop.Tests
         }
 
         [Fact]
-        public void BrowsedDocumentIsDeleted()
-        {
-            string folder = Desktop.NewFolder();
-            Desktop.Write(folder, "a.txt", "apple");
-            Desktop.Write(folder, "b.txt", "banana");
-            Desktop.Setup(folder);
-            Desktop.RunIndexing();
-
-            string first = IndexTools.Index.GetDocumentItem(0).Path;
-            IndexTools.Index.Delete(0);
-
-            Assert.Equal(1, IndexTools.Index.Count);
-            Assert.Equal(-1, IndexTools.Index.IndexOf(first));
-            Assert.Null(IndexTools.Index.GetDocumentItem(2));
-            Assert.Null(IndexTools.Index.GetDocumentItem(-1));
-        }
-
-        [Fact]
         public void OutlookMailIsIndexedFromTheMailbox()
         {
             string mailbox = Desktop.NewFolder();
