@@ -191,14 +191,14 @@ namespace TALVITOR.LuceneDesktop.Client
             if (result != null)
             {
                 // A null group is skipped by SetInfo, while an empty string clears the task label.
-                SetInfo("", "" + result.Count + " items found.");
+                SetInfo("", result.Count + " items found.");
                 Result.SmallImageList = Icons;
 
                 foreach (HitItem item in result)
                 {
                     // The first column is left empty for the icon; the path must stay at
                     // PathItemIndex because GetSelectedHitPath reads it back from there.
-                    ListViewItem item2 = new ListViewItem(new String[]
+                    ListViewItem listItem = new ListViewItem(new String[]
                     {
                         "",
                         item.Path,
@@ -211,8 +211,8 @@ namespace TALVITOR.LuceneDesktop.Client
 
                     // Icons are cached per extension, so 200 hits sharing three extensions query
                     // the shell only three times.
-                    item2.ImageIndex = GetIconIndex(item.Path);
-                    Result.Items.Add(item2);
+                    listItem.ImageIndex = GetIconIndex(item.Path);
+                    Result.Items.Add(listItem);
                 }
             }
             else
@@ -388,7 +388,7 @@ namespace TALVITOR.LuceneDesktop.Client
             {
                 // Only a Win32Exception, for example a file with no associated program, offers the
                 // notepad fallback; other exceptions propagate.
-                if (System.Windows.Forms.MessageBox.Show("Open with notepad?", x.Message, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                if (MessageBox.Show("Open with notepad?", x.Message, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     OpenFileWithNotepad(path);
                 }
@@ -398,14 +398,12 @@ namespace TALVITOR.LuceneDesktop.Client
         static void OpenFileWithNotepad(string path)
         {
             Process.Start("notepad.exe", path);
-            return;
         }
 
         static void OpenContainingFolder(string path)
         {
             // The quotes keep paths containing spaces as one argument to the select switch.
             Process.Start("explorer.exe", "/select,\"" + path + "\"");
-            return;
         }
 
         const int PathItemIndex = 1;
@@ -497,14 +495,11 @@ namespace TALVITOR.LuceneDesktop.Client
                 Program.FormVisible = true;
             else
                 Program.Switch(Program.CurrentForm, Program.SearchForm);
-
-            return;
         }
 
         private void NotifyMenuExit_Click(object sender, EventArgs e)
         {
             Program.Exit();
-            return;
         }
 
         List<string> iconExtensions = new List<string>();
