@@ -142,7 +142,7 @@ namespace TALVITOR.LuceneDesktop.Client
             IdleDetect.Enabled = Settings.EnableBackgroundIndexing;
         }
 
-        private static void ApplySizeAndPosition(Form f, TALVITOR.LuceneDesktop.Client.Properties.Settings s)
+        private static void ApplySizeAndPosition(Form f, Properties.Settings s)
         {
             f.Height = s.Height; f.Width = s.Width; f.Top = s.Top; f.Left = s.Left;
         }
@@ -151,8 +151,9 @@ namespace TALVITOR.LuceneDesktop.Client
         {
             if (!IndexTools.Indexing)
             {
-                // While the system is idle, checks run every 1 so that a return from idle is
-                // noticed quickly. The handler at 189 puts back the tenth-of-threshold interval.
+                // While the system is idle, checks run every second so that a return from idle is
+                // noticed quickly. IdleDetect_SystemReturnFromIdle puts back the tenth-of-threshold
+                // interval.
                 IdleDetect.CheckInterval = 1;
                 // The return handler is attached only for one idle period and removes itself, so
                 // it never runs twice for one return.
@@ -171,14 +172,14 @@ namespace TALVITOR.LuceneDesktop.Client
             IdleDetect.SystemReturnFromIdle -= IdleDetect_SystemReturnFromIdle;
         }
 
-        static TALVITOR.LuceneDesktop.Client.Properties.Settings settings;
-        public static TALVITOR.LuceneDesktop.Client.Properties.Settings Settings
+        static Properties.Settings settings;
+        public static Properties.Settings Settings
         {
             get
             {
                 if (settings == null)                
                 {
-                    settings = new TALVITOR.LuceneDesktop.Client.Properties.Settings();
+                    settings = new Properties.Settings();
                     // Settings saved from the dialog or the tray's checkbox take effect at once.
                     settings.SettingsSaving += delegate
                     {
@@ -251,7 +252,6 @@ namespace TALVITOR.LuceneDesktop.Client
             // Zero and negative lengths fall in bucket 0.
             switch (length > 0 ? (int)Math.Log10(length) : 0)
             {
-                case -1:
                 case 0:
                 case 1:
                 case 2:
@@ -259,7 +259,7 @@ namespace TALVITOR.LuceneDesktop.Client
                 case 3:
                 case 4:
                 case 5:
-                    return string.Format("{0:0.0} kB", (float)length / (1024)); // kiB
+                    return string.Format("{0:0.0} kB", (float)length / 1024); // kiB
                 case 6:
                 case 7:
                 case 8:
