@@ -13,16 +13,16 @@ namespace TALVITOR.LuceneDesktop.Client
             // The indexing thread raises these events; the handlers set controls, so they run on the
             // UI thread, where the status bar is painted.
             System.Threading.SynchronizationContext ui = System.Threading.SynchronizationContext.Current;
-               IndexTools.Index.DocumentAdded += (sender, args) => ui.Post(delegate { Index_DocumentAdded(sender, args); }, null);
-               IndexTools.IndexingStarted += (sender, args) => ui.Post(delegate { IndexTools_IndexingStarted(sender, args); }, null);
-               IndexTools.IndexingEnded += (sender, args) => ui.Post(delegate { IndexTools_IndexingEnded(sender, args); }, null);
-               IndexTools.StatusChanged += (sender, args) =>
-               {
-                   // One status update at a time waits for the UI thread; it shows the latest status.
-                   if (statusPosted) return;
-                   statusPosted = true;
-                   ui.Post(delegate { statusPosted = false; IndexTools_StatusChanged(sender, args); }, null);
-               };
+            IndexTools.Index.DocumentAdded += (sender, args) => ui.Post(delegate { Index_DocumentAdded(sender, args); }, null);
+            IndexTools.IndexingStarted += (sender, args) => ui.Post(delegate { IndexTools_IndexingStarted(sender, args); }, null);
+            IndexTools.IndexingEnded += (sender, args) => ui.Post(delegate { IndexTools_IndexingEnded(sender, args); }, null);
+            IndexTools.StatusChanged += (sender, args) =>
+            {
+                // One status update at a time waits for the UI thread; it shows the latest status.
+                if (statusPosted) return;
+                statusPosted = true;
+                ui.Post(delegate { statusPosted = false; IndexTools_StatusChanged(sender, args); }, null);
+            };
         }
 
         int documentsAdded;
@@ -61,12 +61,12 @@ namespace TALVITOR.LuceneDesktop.Client
         protected override void OnKeyUp(KeyEventArgs e)
         {
             // KeyPreview is on, so Escape and Ctrl+S are seen here whatever control has focus.
-            if (e.KeyCode == Keys.Escape) { Program.FormVisible= false; e.Handled = true; }
-               else if (e.KeyCode == Keys.S && e.Modifiers == Keys.Control)
-               {
+            if (e.KeyCode == Keys.Escape) { Program.FormVisible = false; e.Handled = true; }
+            else if (e.KeyCode == Keys.S && e.Modifiers == Keys.Control)
+            {
                 Program.Switch(this, Program.SearchForm);
-               }
-               base.OnKeyUp(e);
+            }
+            base.OnKeyUp(e);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
@@ -92,8 +92,7 @@ namespace TALVITOR.LuceneDesktop.Client
 
         private void btnSettings_Click(object sender, EventArgs e)
         {
-            SettingsForm sf = new SettingsForm();
-            sf.ShowDialog(this);
+            new SettingsForm().ShowDialog(this);
         }
 
         private void SetButtonEnabled(bool indexing)
@@ -134,11 +133,10 @@ namespace TALVITOR.LuceneDesktop.Client
             if (IndexTools.Index.Exists) { nudDocNumber.Maximum = IndexTools.Index.Count; }
         }
 
-        void Index_DocumentAdded(object sender, TALVITOR.LuceneDesktop.Index.DesktopItemEventArgs e)
+        void Index_DocumentAdded(object sender, DesktopItemEventArgs e)
         {
-            documentsAdded++; string info = string.Format("{0} ({1})", e.Item.Title, Program.FormatFileSize(e.Item.Length));
-            SetInfo("Added", info);
-
+            documentsAdded++;
+            SetInfo("Added", string.Format("{0} ({1})", e.Item.Title, Program.FormatFileSize(e.Item.Length)));
         }
 
         private void btnIndex_Click(object sender, EventArgs e)
@@ -188,7 +186,7 @@ namespace TALVITOR.LuceneDesktop.Client
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            int n = (int)nudDocNumber.Value - 1; IndexTools.Index.Delete(n);
+            IndexTools.Index.Delete((int)nudDocNumber.Value - 1);
             // The viewer still shows the deleted document, so it is disabled rather than cleared.
             if (currentDocument != null) { currentDocument.Enabled = false; }
         }
