@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics;
@@ -14,14 +13,14 @@ namespace TALVITOR.LuceneDesktop.Client
 	public static class IndexTools
 	{
 		private static Object indexLock = new Object();
-		private static Thread IndexingThread = null;
+		private static Thread indexingThread = null;
 		private static TALVITOR.LuceneDesktop.Index.Index index = null;
 
 		public static bool Indexing
 		{
 			get
 			{
-				return IndexingThread != null;
+				return indexingThread != null;
 			}
 		}
 
@@ -70,13 +69,13 @@ namespace TALVITOR.LuceneDesktop.Client
 		{
 			lock (indexLock)
 			{
-				if (IndexingThread == null)
+				if (indexingThread == null)
 				{
 					uiContext = SynchronizationContext.Current;
 					Program.Notify.Icon = Program.IndexForm.Icon;
 					Program.Notify.Text = "Indexing";
-					IndexingThread = new Thread(PerformIndexing);
-					IndexingThread.Start();
+					indexingThread = new Thread(PerformIndexing);
+					indexingThread.Start();
 				}
 			}
 		}
@@ -87,9 +86,9 @@ namespace TALVITOR.LuceneDesktop.Client
 			Thread thread;
 			lock (indexLock)
 			{
-				if (IndexingThread == null)
+				if (indexingThread == null)
 					return true;
-				thread = IndexingThread;
+				thread = indexingThread;
 				// Interrupt is raised while holding the index lock, so the worker cannot be
 				// mid-write inside a locked index section when the interrupt is delivered.
 				lock (Index.SyncRoot)
@@ -149,7 +148,7 @@ namespace TALVITOR.LuceneDesktop.Client
 			// run can start only after this one has released it.
 			lock (indexLock)
 			{
-				IndexingThread = null;
+				indexingThread = null;
 				OnUIThread(delegate { Program.Notify.Icon = Program.CurrentForm.Icon;
 				Program.Notify.Text = ""; });
 			}
